@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Skill_RandomSpeed : MonoBehaviour
+{
+	public Player_Controller PC;
+	Skill_Cooltime SC;
+
+	void Start()
+	{
+		InvokeRepeating("HP_Regen", 1f, 1f);
+	}
+
+	void HP_Regen()
+	{
+		if (SC == null)
+		{
+			SC = GetComponent<Skill_Cooltime>();
+		}
+		if (!SC.Cool)
+		{
+			PC.move_speed = Random.Range(0.025f, 0.125f) + PC.skilladd_move_speed;
+			SC.OnClicked();
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class Skill_AllBlock : MonoBehaviour
+{
+	public Skill_Cooltime SC;
+
+	public void OnTriggerEnter(Collider coll)
+	{
+		if (coll.CompareTag("Block_Rotate") || coll.CompareTag("Block_Sand") || coll.CompareTag("Block_Ice"))
+		{
+			// if not cool
+			if (!SC.Cool)
+			{
+				SC.OnClicked();
+				GetComponent<AudioSource>().Play();
+				// 트리거로 바꿈
+				coll.GetComponent<BoxCollider>().isTrigger = true;
+			}
+		}
+	}
+
+	public void OnTriggerExit(Collider coll)
+	{
+		if (coll.CompareTag("Block_Rotate") || coll.CompareTag("Block_Sand") || coll.CompareTag("Block_Ice"))
+		{
+			// 트리거를 풀어줌
+			coll.GetComponent<BoxCollider>().isTrigger = false;
+		}
+	}
+}

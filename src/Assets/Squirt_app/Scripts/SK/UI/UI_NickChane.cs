@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UI_NickChane : MonoBehaviour
+{
+
+		public void setDimiss ()
+		{
+				gameObject.SetActive(false);
+		}
+}
