@@ -4,10 +4,10 @@ using UnityEngine;
 public class NickButton : MonoBehaviour
 {
     public GameObject Nick;
+    public string url = "http://game.example/miro.php";
     string n;
     IEnumerator Add()
     {
-        string url = "http://game.example/miro.php";
         WWWForm sendForm = new WWWForm();
         sendForm.AddField("type", "check");
         sendForm.AddField("name", n);
