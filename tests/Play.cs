@@ -48,4 +48,36 @@ static class Play
 	}
 
 	public static void Type(string line) { Program.Command(line); }
+
+	/// <summary>A prefs file of a guest "P11111" who has these characters saved (JSON, or "Empty").</summary>
+	public static string Saved(params string[] characters)
+	{
+		PlayerPrefs.Path = NewPrefs();
+		AvoEx.EncryptPrefs.SetString("Imsi", "P11111");
+		AvoEx.EncryptPrefs.SetString("P11111Nick", "Tester");
+		CharacterManager.CharList list = new CharacterManager.CharList();
+		list.chars.AddRange(characters);
+		AvoEx.EncryptPrefs.SetString("P11111CharacterList", JsonUtility.ToJson(list));
+		PlayerPrefs.Save();
+		return PlayerPrefs.Path;
+	}
+
+	public static string Char(int hp = 3, float speed = 1, float view = 4.5f, int skill1 = 0, int skill2 = 0, int skill3 = 0, int shield = 0, int weapon = 0)
+	{
+		return JsonUtility.ToJson(new character { hp = hp, speed = speed, view = view, skill1 = skill1, skill2 = skill2, skill3 = skill3, shield = shield, weapon = weapon });
+	}
+
+	/// <summary>In the room with the first character chosen, started and past the fence.</summary>
+	public static Player_Controller Started(string prefs)
+	{
+		InRoom(prefs);
+		Until(() => GameManager.GM.CM.CurrentChar != "none");
+		Until(() => GameObject.Find("Fence(Clone)") == null, 15);
+		Type("GameManager StartButton");
+		Until(() => GameManager.GM.PlayerTransform != null && GameManager.GM.PlayerTransform.pv != null && GameManager.GM.PlayerTransform.pv.isMine && GameObject.Find("JoystickConnecter").GetComponent<JoystickConnecter>().PC != null);
+		Seconds(0.5f);
+		return GameManager.GM.PlayerTransform;
+	}
+
+	public static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 }
