@@ -130,7 +130,7 @@ namespace SA.Analytics.Google
 public static class GoogleMobileAd
 {
 	public static event Action OnInterstitialClosed;
-	static GoogleMobileAd() { Engine.Resetting += () => { OnInterstitialClosed = null; IsInterstitialReady = false; }; }
+	static GoogleMobileAd() { Engine.Resetting += () => { OnInterstitialClosed = null; IsInterstitialReady = false; InterstitialsShown = 0; }; }
 	public static bool IsInterstitialReady { get; private set; }
 	public static int InterstitialsShown { get; private set; }
 	public static void Init() { }

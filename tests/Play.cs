@@ -80,4 +80,7 @@ static class Play
 	}
 
 	public static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
+
+	/// <summary>Waits until the alert label shows the text (alerts queue behind each other).</summary>
+	public static void Shown(string label, string text, float maxSeconds = 10) { Until(() => Label(label) == text, maxSeconds); }
 }

@@ -9,6 +9,7 @@ public class Object_Fence : MonoBehaviour
     void Start()
     {
         pv = GetComponent<PhotonView>();
+        PC = GameManager.GM.PlayerTransform;
         Invoke("Ref", 1f);
     }
     void Ref()
