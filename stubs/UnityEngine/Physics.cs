@@ -256,6 +256,12 @@ namespace UnityEngine
 					if (blocked[axis]) break;
 				}
 				if (!blocked[axis]) body.position = body.position + step;
+				else if (step.magnitude > 0.01f)
+				{
+					// Blocked: come as close as a smaller step allows.
+					Vector3 half = step * 0.5f;
+					MoveBody(body, ref half);
+				}
 			}
 			return blocked;
 		}
