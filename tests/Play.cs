@@ -15,6 +15,7 @@ static class Play
 	{
 		Scenes.Register();
 		Engine.Reset();
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		Application.systemLanguage = SystemLanguage.English;
 		PlayerPrefs.Path = prefs ?? NewPrefs();
 		SceneManager.LoadScene(0);

@@ -58,6 +58,7 @@ public class NickButton : MonoBehaviour
             PrefsManager.PlayerName = n;
             AvoEx.EncryptPrefs.SetString(PrefsManager.PrefsKey + "Nick", n);
             Nick.SetActive(false);
+            click = false;
         }
         www.Dispose();
     }
