@@ -120,7 +120,7 @@ public static class Program
 	{
 		foreach (UILabel l in UnityEngine.Object.FindObjectsOfType<UILabel>())
 		{
-			if (l.text.Trim().Length > 0) Console.WriteLine(l.name + ": " + l.text);
+			if (l.text.Trim().Length > 0 && l.alpha > 0) Console.WriteLine(l.name + ": " + l.text);
 		}
 		foreach (UnityEngine.UI.Image i in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())
 		{
