@@ -59,7 +59,7 @@ public class RoundTests
 		PhotonNetwork.InstantiateAs(first, "Map/Flag", GameManager.GM.MM.EndZone.transform.position, Quaternion.identity, new object[] { "First", 0, first.ID, PhotonNetwork.time });
 		Play.Seconds(1);
 		Finish(pc);
-		Play.Seconds(10);
+		Play.Seconds(14);
 		Assert.NotNull(GameObject.Find("Flag2(Clone)"));
 		Assert.Equal(0, EncryptPrefs.GetInt("P11111MazeFirst"));
 		Assert.Equal(1, EncryptPrefs.GetInt("P11111MazeClear"));
