@@ -158,7 +158,7 @@ public static class Scenes
 
 		Transform players = Obj("PlayerManager").transform;
 		Transform placed = Obj("PlayerSkill").transform;
-		Box(Obj("StartFloor", null, 2.5f, -0.5f, -3.5f), 8, 0.1f, 7);
+		Box(Obj("StartFloor", null, 7.5f, -0.5f, -3.5f), 18, 0.1f, 7);
 		MazeManager mm = Maze(placed);
 
 		GameObject gmObj = Obj("GameManager", active: false);

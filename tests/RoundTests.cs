@@ -54,7 +54,11 @@ public class RoundTests
 	[Fact]
 	public void LaterFinisherPlantsTheSecondFlagWithTheSmallerReward()
 	{
-		Player_Controller pc = Play.Started(Play.Saved(Play.Char()));
+		string prefs = Play.Saved(Play.Char());
+		// Level 30: the maze exp brings no level-up gold into the count.
+		AvoEx.EncryptPrefs.SetInt("P11111Lv", 30);
+		PlayerPrefs.Save();
+		Player_Controller pc = Play.Started(prefs);
 		PhotonPlayer first = PhotonNetwork.AddPlayer("First");
 		PhotonNetwork.InstantiateAs(first, "Map/Flag", GameManager.GM.MM.EndZone.transform.position, Quaternion.identity, new object[] { "First", 0, first.ID, PhotonNetwork.time });
 		Play.Seconds(1);
