@@ -44,7 +44,6 @@ public class PhotonPlayer
 	public readonly int ID;
 	public string NickName;
 	public PhotonPlayer(int id, string nickName) { ID = id; NickName = nickName; }
-	public bool IsLocal { get { return ID == PhotonNetwork.player.ID; } }
 }
 
 public class Room
@@ -113,7 +112,6 @@ public static class PhotonNetwork
 	public static bool connected { get; private set; }
 	public static bool connecting { get; private set; }
 	public static Room room { get; private set; }
-	public static string gameVersion { get; private set; }
 	static bool offline;
 	static DisconnectCause? failNext;
 	static int master, nextPlayer, nextView;
@@ -166,7 +164,6 @@ public static class PhotonNetwork
 	{
 		get { return room == null ? new PhotonPlayer[0] : room.players.FindAll(p => p.ID != player.ID).ToArray(); }
 	}
-	public static PhotonPlayer[] playerList { get { return room == null ? new PhotonPlayer[0] : room.players.ToArray(); } }
 	public static double time { get { return Time.time; } }
 	// The room is on this machine: a message's round trip takes no measurable time.
 	public static int GetPing() { return 0; }
@@ -177,7 +174,6 @@ public static class PhotonNetwork
 	public static bool ConnectUsingSettings(string version)
 	{
 		if (connected || connecting) { Debug.LogError("ConnectUsingSettings() failed. Can only connect while disconnected."); return false; }
-		gameVersion = version;
 		connecting = true;
 		Later(() =>
 		{

@@ -185,16 +185,22 @@ namespace UnityEngine
 
 		// ---- Instantiate ----
 
-		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+		static readonly Dictionary<Type, FieldInfo[]> serialized = new Dictionary<Type, FieldInfo[]>();
+
+		internal static FieldInfo[] SerializedFields(Type type)
 		{
+			FieldInfo[] found;
+			if (serialized.TryGetValue(type, out found)) return found;
+			List<FieldInfo> list = new List<FieldInfo>();
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-					if (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) yield return f;
+					if (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) list.Add(f);
 				}
 			}
+			return serialized[type] = list.ToArray();
 		}
 
 		internal static Object Clone(Object original, Transform parent, bool world, Vector3 position, Quaternion rotation)
@@ -394,8 +400,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return fixedDeltaTime; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float time { get; internal set; }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static int frameCount { get { return Engine.frame; } }
 	}
 
 	public class YieldInstruction { }
@@ -409,12 +413,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		/// <summary>Every line logged, for tests; each also goes to standard error.</summary>
-		public static readonly List<string> Lines = new List<string>();
-		public static void Log(object message) { Write(Convert.ToString(message)); }
-		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Write("Error: " + message); }
 		public static void LogException(Exception e) { Write(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
-		static void Write(string s) { if (Lines.Count > 1000) Lines.RemoveAt(0); Lines.Add(s); Console.Error.WriteLine(s); }
+		static void Write(string s) { Console.Error.WriteLine(s); }
 	}
 }

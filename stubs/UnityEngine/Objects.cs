@@ -119,14 +119,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-			{
-				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-			}
-			return null;
-		}
 		public T[] GetComponents<T>() where T : class
 		{
 			List<T> list = new List<T>();
@@ -189,7 +181,6 @@ namespace UnityEngine
 		internal virtual Component CloneComponent() { return (Component)MemberwiseClone(); }
 		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
@@ -224,31 +215,26 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate }); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == (object)this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(string methodName)
 		{
 			System.Reflection.MethodInfo m = Engine.FindMethod(GetType(), methodName, 0);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return StartCoroutine((IEnumerator)m.Invoke(this, null), methodName);
+			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
-		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-		Coroutine StartCoroutine(IEnumerator routine, string methodName)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = this, name = methodName };
+			Coroutine c = new Coroutine { owner = this };
 			c.stack.Push(routine);
 			Engine.Advance(c);
 			if (!c.done) Engine.coroutines.Add(c);
 			return c;
 		}
-		public void StopCoroutine(string methodName) { Engine.coroutines.ForEach(c => { if (c.owner == (object)this && c.name == methodName) c.done = true; }); }
-		public void StopAllCoroutines() { Engine.coroutines.ForEach(c => { if (c.owner == (object)this) c.done = true; }); }
 	}
 
 	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal string name;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal int waitFrame;
@@ -354,7 +340,6 @@ namespace UnityEngine
 			set { localPosition = parentT == null ? value : parentT.InverseTransformPoint(value); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }

@@ -125,7 +125,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool runInBackground;
 		public static int targetFrameRate;
-		public static bool isEditor { get { return false; } }
 		public static string version = "1.0";
 		/// <summary>Set by Quit; the host ends the program when it sees it.</summary>
 		public static bool quitRequested;
@@ -176,7 +175,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Data.strings.TryGetValue(key, out v) ? v : defaultValue; }
 		public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key); }
-		public static void DeleteAll() { store = new Store(); }
 		public static void Save()
 		{
 			string dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path));
