@@ -65,8 +65,8 @@ public static class Program
 	/// <summary>One typed command, as described in README.md.</summary>
 	public static void Command(string line)
 	{
-		string[] w = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0) return;
+		string[] w = line.Split(new[] { ' ' }, 3);
+		if (w[0].Length == 0) return;
 		try
 		{
 			switch (w[0])

@@ -117,7 +117,7 @@ public class AccountTests : IDisposable
 			Nick.url = Url(port);
 			Play.Type("NickButton OnClicked ab");
 			Play.Shown("AlertText", "Make the nickname at least 3 letters");
-			Nick.OnClicked(" abc");
+			Play.Type("NickButton OnClicked  abc");
 			Play.Shown("AlertText", "Spaces cannot be used");
 			Play.Type("NickButton OnClicked a[b");
 			Play.Shown("AlertText", "Characters which are not allowed are included");
