@@ -257,17 +257,17 @@ public class AccountTests : IDisposable
 		EncryptPrefs.SetInt("P11111StageTime7", 65);
 		EncryptPrefs.SetInt("P11111MazeClear", 2);
 		EncryptPrefs.SetInt("P11111MazeTime", 300);
-		EncryptPrefs.SetInt("P11111Lv", 3);
+		EncryptPrefs.SetInt("P11111Lv", 9);
 		PlayerPrefs.Save();
 		Play.InRoom(prefs);
 		Play.Type("GameManager LoadMyinfo");
 		string[] labels = { "Stage5Clears", "Stage5Best", "Stage6Clears", "Stage6Best", "Stage7Clears", "Stage7Best", "MazeClears", "MazeBest", "MyLevel", "MyName" };
-		Assert.Equal(new[] { "3time", "42sec", "0time", "-", "1time", "65sec", "2time", "300sec", "3", "Tester" }, labels.Select(Play.Label));
+		Assert.Equal(new[] { "3time", "42sec", "0time", "-", "1time", "65sec", "2time", "300sec", "9", "Tester" }, labels.Select(Play.Label));
 		Play.Type("GameManager CloseMyinfo");
 		Assert.Null(GameObject.Find("MyInfo"));
 
 		Play.Type("GameManager LevelInfo");
-		Play.Shown("InfoText", "Level.3 - [ffffff]Character skill selection percentage +0.1% / [ffffff]Base speed +0.3%");
+		Play.Shown("InfoText", "Level.9 - [ffffff]Character skill selection percentage +0.4% / [ffffff]Base speed +0.9%");
 	}
 
 	[Fact]

@@ -173,11 +173,11 @@ public class GameManager : MonoBehaviour {
 		sb.Append (getLevel ());
 		sb.Append (" - ");
 		sb.Append(LangManager.LM.getLang("infolevel1"));
-		sb.Append((getLevel()-1)*0.05f);
+		sb.Append(((getLevel()-1)*0.05f).ToString("G7"));
 		sb.Append("%");
 		sb.Append(" / ");
 		sb.Append(LangManager.LM.getLang("infolevel2"));
-		sb.Append (getLevel()*0.1f);
+		sb.Append ((getLevel()*0.1f).ToString("G7"));
 		sb.Append("%");
 		ViewManager.VM.InfoText.addTextDonstart (sb.ToString(),4f);
 	}
