@@ -22,6 +22,9 @@ public class PlayerTests
 		Play.Type("move 0 1");
 		Play.Seconds(2);
 		Assert.True(pc.transform.position.z < -0.7f);
+		Play.Type("move 0.7 0.7");
+		Play.Seconds(1);
+		Assert.True(pc.transform.position.z < -0.7f);
 		Play.Type("stop");
 
 		pc.poison = true;

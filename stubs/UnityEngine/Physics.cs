@@ -31,7 +31,7 @@ namespace UnityEngine
 		{
 			Vector3 c = transform.TransformPoint(center) + offset, s = transform.lossyScale, h = HalfSize;
 			h = new Vector3(Math.Abs(s.x) * h.x, Math.Abs(s.y) * h.y, Math.Abs(s.z) * h.z);
-			Quaternion r = transform.rotation;
+			Quaternion r = this is CharacterController ? Quaternion.identity : transform.rotation; // an upright capsule turns in place
 			Vector3 ax = r * Vector3.right, ay = r * Vector3.up, az = r * Vector3.forward;
 			Vector3 e = new Vector3(
 				Math.Abs(ax.x) * h.x + Math.Abs(ay.x) * h.y + Math.Abs(az.x) * h.z,
