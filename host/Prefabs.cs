@@ -179,10 +179,11 @@ static class Prefabs
 		Prefab("Map/Tunnel", go =>
 		{
 			Add<Object_Tunnel>(go);
-			Box(go, 0.8f, 1, 0.8f, true, 1f);
-			Box(Obj("Floor", go.transform, 0, 0.5f, 0), 1, 0.1f, 1);
-			Box(Obj("WallL", go.transform, -1, 1, 0), 1, 1, 1);
-			Box(Obj("WallR", go.transform, 1, 1, 0), 1, 1, 1);
+			// The passage is half a block to the right of the pivot, at the gate point.
+			Box(go, 0.8f, 1, 0.8f, true, 1f).center = new Vector3(0.5f, 1, 0);
+			Box(Obj("Floor", go.transform, 0.5f, 0.5f, 0), 1, 0.1f, 1);
+			Box(Obj("WallL", go.transform, -0.5f, 1, 0), 1, 1, 1);
+			Box(Obj("WallR", go.transform, 1.5f, 1, 0), 1, 1, 1);
 		});
 		Prefab("Map/KeyBox", go =>
 		{

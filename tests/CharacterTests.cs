@@ -101,14 +101,16 @@ public class CharacterTests
 	{
 		Player_Controller pc = Play.Started(Play.Saved(Play.Char()));
 		GameManager gm = GameManager.GM;
-		gm.gate = 2;
-		gm.MM.waypointtime = 40;
+		pc.Playtime = 40;
+		pc.transform.position = gm.MM.GatePoint[2];
+		Play.Until(() => gm.gate == 2);
 		Play.Seconds(1.1f);
 		Assert.Equal("x3", gm.SaveButtonLabel.text);
 		Assert.True(gm.SaveButton.activeSelf);
 
 		pc.Dead();
 		Play.Until(() => GameManager.GM.PlayerTransform == null, 6);
+		gm.addGold(-gm.getGold());
 		Play.Type("GameManager StartButtonSave");
 		Play.Until(() => Play.Label("AlertText") == "[ffffff]not enough gold");
 
@@ -116,7 +118,7 @@ public class CharacterTests
 		Play.Type("GameManager StartButtonSave");
 		Play.Until(() => gm.PlayerTransform != null && gm.PlayerTransform.pv != null);
 		Assert.Equal(gm.MM.GatePoint[2].z, gm.PlayerTransform.transform.position.z);
-		Assert.Equal(40f, gm.PlayerTransform.Playtime, 1);
+		Assert.Equal(gm.MM.waypointtime, gm.PlayerTransform.Playtime, 1);
 		Assert.Equal(7, gm.getGold());
 		Play.Seconds(1.1f);
 		Assert.Equal("x4", gm.SaveButtonLabel.text);

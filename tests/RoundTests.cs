@@ -151,13 +151,18 @@ public class RoundTests
 	{
 		Player_Controller pc = Play.Started(Play.Saved(Play.Char(skill1: 33)));
 		GameManager gm = GameManager.GM;
-		Object_Tunnel tunnel = System.Array.Find(Object.FindObjectsOfType<Object_Tunnel>(), t => t.stage == 2);
+		Vector3 gate = gm.MM.GatePoint[1];
+		pc.Key();
 		pc.Playtime = 30;
-		pc.transform.position = tunnel.transform.position + new Vector3(0, 0.55f, 0);
-		Play.Frame(); Play.Frame();
-		Assert.Equal(1, gm.gate);
+		// Walks from stage 2's last cell through its key box and the tunnel behind it.
+		pc.transform.position = new Vector3(gate.x, -0.45f, gate.z - 2);
+		Play.Type("move 0 1");
+		Play.Until(() => gm.gate == 1, 5);
+		Play.Type("stop");
+		Assert.False(gm.Key);
 		Assert.Equal(1, EncryptPrefs.GetInt("P11111StageClear2"));
-		Assert.Equal(30, EncryptPrefs.GetInt("P11111StageTime2"));
+		Assert.Equal((int)gm.MM.waypointtime, EncryptPrefs.GetInt("P11111StageTime2"));
+		Assert.True(gm.MM.waypointtime > 30);
 		Play.Shown("InfoText", "Tester[ffffff] has passed the second stage");
 		Assert.NotNull(gm.MM.SavePoint);
 		Object_StageBox box = Object.FindObjectsOfType<Object_StageBox>()[0];
