@@ -297,7 +297,7 @@ static class Prefabs
 		Button("Skill_Dash", 5, go => Add<Skill_Dash>(go));
 		Button("Skill_Hawkeye", 20, go => Add<Skill_Hawkeye>(go));
 		Button("Skill_Snake", 20, go => Add<Skill_Snake>(go));
-		Button("Skill_KeyMaker", 5, go => Add<Skill_KeyMaker>(go));
+		Button("Skill_KeyMaker", 9999, go => Add<Skill_KeyMaker>(go)); // a key once a maze: the button does not come back
 		Button("Skill_Invisible", 20, go => { Skill_Invisible s = Add<Skill_Invisible>(go); s.AS = go.GetComponent<AudioSource>(); s.a1 = Clip("small"); s.a2 = Clip("grow"); });
 		Button("Skill_UpDownWall", 15, go => Add<Skill_UpDownWall>(go));
 		Button("Skill_Bomb", 15, go => Add<Skill_Bomb>(go));

@@ -186,14 +186,20 @@ public class SkillTests
 	public void KeyMakingOncePerMazeAndFindKeyPointsAtTheKey()
 	{
 		Start(12, 23);
+		pc.Key();
+		Play.Type("Skill_KeyMaker(Clone) KeyMaker");
+		Play.Shown("AlertText2", "[ffffff]You already have a key");
+		pc.useKey();
 		Play.Type("Skill_KeyMaker(Clone) KeyMaker");
 		Play.Frame(); Play.Frame();
 		Assert.True(GM.Key);
 		Assert.True(pc.Oncekey);
-		Play.Seconds(5.1f);
-		Play.Type("Skill_KeyMaker(Clone) KeyMaker");
-		Play.Shown("AlertText2", "[ffffff]You already have a key");
 		Assert.True(GM.MM.keymake);
+		pc.useKey();
+		Play.Seconds(10);
+		Play.Type("Skill_KeyMaker(Clone) KeyMaker");
+		Play.Frame(); Play.Frame();
+		Assert.False(GM.Key);
 
 		Play.Type("Skill_FindKey(Clone) Key");
 		Transform arrow = GameObject.Find("FindKey(Clone)").transform;
