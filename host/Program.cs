@@ -16,7 +16,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Scenes.Register();
-		UILabel.TextChanged += label => { if (label.gameObject.activeInHierarchy) Console.WriteLine(label.name + ": " + label.text); };
+		UILabel.TextChanged += label => { if (label.gameObject.activeInHierarchy) Console.WriteLine(Line(label)); };
 		SceneManager.LoadScene(0);
 
 		BlockingCollection<string> input = new BlockingCollection<string>();
@@ -96,7 +96,9 @@ public static class Program
 					else dragged.transform.localPosition += new Vector3(Number(d[2]), Number(d[3]), 0);
 					return;
 			}
-			GameObject target = Find(w[0]);
+			// Of several active objects of that name (a skill button and its item twin), one that can be clicked.
+			Collider open = Array.Find(UnityEngine.Object.FindObjectsOfType<Collider>(), k => k.enabled && k.name == w[0]);
+			GameObject target = open != null ? open.gameObject : Find(w[0]);
 			if (target == null || w.Length < 2) return;
 			Collider c = target.GetComponent<Collider>();
 			if (c != null && !c.enabled) { Console.WriteLine(target.name + " cannot be clicked now"); return; }
@@ -115,12 +117,15 @@ public static class Program
 		return go;
 	}
 
+	/// <summary>A label as one line: its object's name and its text, line breaks shown as " | ".</summary>
+	static string Line(UILabel l) { return l.name + ": " + l.text.TrimEnd('\n').Replace("\n", " | "); }
+
 	/// <summary>What the screen shows, in text.</summary>
 	static void Screen()
 	{
 		foreach (UILabel l in UnityEngine.Object.FindObjectsOfType<UILabel>())
 		{
-			if (l.text.Trim().Length > 0 && l.alpha > 0) Console.WriteLine(l.name + ": " + l.text);
+			if (l.text.Trim().Length > 0 && l.alpha > 0) Console.WriteLine(Line(l));
 		}
 		foreach (UnityEngine.UI.Image i in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())
 		{

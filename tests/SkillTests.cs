@@ -310,7 +310,7 @@ public class SkillTests
 	[Fact]
 	public void UsedOneTimeButtonGoesAndTheBarClosesUp()
 	{
-		Start(1);
+		Start(17);
 		foreach (int i in new[] { 8, 9 })
 		{
 			Object.Instantiate(GM.MM.MapObject[i], pc.transform.position, Quaternion.identity);
@@ -318,8 +318,9 @@ public class SkillTests
 		}
 		Assert.Equal(SkillManager.SM.poisionItem(2), GameObject.Find("Skill_Mushroom(Clone)").transform.localPosition);
 		Play.Type("Skill_Bomb(Clone) Bomb");
+		Play.Type("Skill_Bomb(Clone) Bomb");
 		Play.Seconds(0.2f);
-		Assert.Null(GameObject.Find("Skill_Bomb(Clone)"));
+		Assert.Null(GM.ItemGrid.Find("Skill_Bomb(Clone)"));
 		Assert.Equal(SkillManager.SM.poisionItem(1), GameObject.Find("Skill_Mushroom(Clone)").transform.localPosition);
 	}
 }

@@ -144,10 +144,12 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
+			bool received = false;
 			foreach (Component c in components.ToArray())
 			{
-				if (c is MonoBehaviour) Engine.Call((MonoBehaviour)c, methodName, value == null ? new object[0] : new object[] { value });
+				if (c is MonoBehaviour) received |= Engine.Call((MonoBehaviour)c, methodName, value == null ? new object[0] : new object[] { value });
 			}
+			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)
