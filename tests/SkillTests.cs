@@ -59,7 +59,7 @@ public class SkillTests
 	[Fact]
 	public void ObservationTeleportAndKeyObservationUseOtherPlayersAndTheKey()
 	{
-		Start(21, 19, 39);
+		Start(21, 19, 39, hp: 5);
 		Play.Type("Skill_ViewAnother(Clone) eye");
 		Play.Shown("AlertText2", "[ffffff]There is no player to observe");
 
@@ -77,8 +77,8 @@ public class SkillTests
 		Play.Type("Skill_Warp(Clone) Warp");
 		Play.Seconds(1.5f);
 		Assert.Equal(other.transform.position.z, pc.transform.position.z, 1);
-		pc.transform.position = GM.MM.GatePoint[6] + new Vector3(0, -1, 1);
 		Play.Seconds(30);
+		pc.transform.position = GM.MM.GatePoint[6] + new Vector3(0, -1, 1);
 		Play.Type("Skill_Warp(Clone) Warp");
 		Play.Shown("AlertText2", "[ffffff]teleport only within 7 stage");
 
