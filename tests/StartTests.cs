@@ -91,6 +91,12 @@ public class StartTests
 
 		Play.Type("ServerButton Onclickdiss");
 		Assert.Null(GameObject.Find("ServerPanel"));
+
+		string prefs = PlayerPrefs.Path;
+		PlayerPrefs.Save();
+		Play.Boot(prefs);
+		Play.Until(() => GameObject.Find("AlertText") != null);
+		Play.Shown("AlertText", "[ffffff]East Asia[ffffff] Server Connecting");
 	}
 
 	[Fact]

@@ -236,6 +236,7 @@ public class ServerManager : MonoBehaviour
 
     public void ServerSelect(int i)
     {
+        PlayerPrefs.SetInt("ServerSelect", i);
         offline = false;
         if (GameManager.GM != null && GameManager.GM.MM != null) { GameManager.GM.MM.ClearMaze(); }
         ConnectInUpdate = false;
