@@ -22,8 +22,10 @@ public class RoundTests
 		pc.Key();
 		Play.Type("Skill_UpDownWall(Clone) Wall");
 		Assert.Equal(1, gm.MM.PS.childCount);
+		pc.Playtime = 14;
 		Finish(pc);
 		Assert.True(gm.MazeGoal);
+		Assert.Equal(14, EncryptPrefs.GetInt("P11111MazeTime"));
 		Play.Seconds(1.5f);
 		Assert.Equal("59", Play.Label("CountText"));
 		Play.Shown("AlertText", "Tester[ffffff] has passed through the maze\n");

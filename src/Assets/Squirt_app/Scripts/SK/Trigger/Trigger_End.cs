@@ -57,8 +57,8 @@ public class Trigger_End : MonoBehaviour
 										StringBuilder SB3 = new StringBuilder ();
 										SB3.Append (PrefsManager.PrefsKey);
 										SB3.Append ("MazeTime");
-										if (GameManager.GM.MM.waypointtime < AvoEx.EncryptPrefs.GetInt (SB3.ToString (), 10000)) {
-												AvoEx.EncryptPrefs.SetInt (SB3.ToString (), (int)GameManager.GM.MM.waypointtime);
+										if (P.Playtime < AvoEx.EncryptPrefs.GetInt (SB3.ToString (), 10000)) {
+												AvoEx.EncryptPrefs.SetInt (SB3.ToString (), (int)P.Playtime);
 										}
 								}
 						}
