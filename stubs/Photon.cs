@@ -91,13 +91,13 @@ public class PhotonHandler : MonoBehaviour
 {
 	public void FailNextConnect(string cause) { PhotonNetwork.FailNextConnect((DisconnectCause)Enum.Parse(typeof(DisconnectCause), cause)); }
 	public void Drop() { PhotonNetwork.Drop(); }
-	/// <summary>"name x z": another player joins and its Player/Player appears there.</summary>
+	/// <summary>"name x z [character JSON]": another player joins and its Player/Player appears there.</summary>
 	public void AddPlayer(string line)
 	{
-		string[] p = line.Split(' ');
+		string[] p = line.Split(new[] { ' ' }, 4);
 		PhotonPlayer other = PhotonNetwork.AddPlayer(p[0]);
 		Vector3 at = new Vector3(float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture), 0, float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture));
-		PhotonNetwork.InstantiateAs(other, "Player/Player", at, Quaternion.identity, new object[] { p[0], "{}", 1 });
+		PhotonNetwork.InstantiateAs(other, "Player/Player", at, Quaternion.identity, new object[] { p[0], p.Length > 3 ? p[3] : "{}", 1 });
 	}
 }
 

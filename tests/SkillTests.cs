@@ -298,8 +298,9 @@ public class SkillTests
 		Assert.NotNull(pc.transform.Find("Skill_Trace(Clone)"));
 		Assert.NotNull(pc.transform.Find("Skill_Sparkle(Clone)"));
 		Assert.Equal(4.5f * 1.3f, FC.vogan, 3);
-		GameObject other = PhotonNetwork.InstantiateAs(PhotonNetwork.AddPlayer("Shiny"), "Player/Player", new Vector3(5, 0, -5), Quaternion.identity, new object[] { "Shiny", Play.Char(skill2: 43), 1 });
+		Play.Type("PhotonMono AddPlayer Shiny 5 -5 " + Play.Char(skill2: 43));
 		Play.Frame();
+		Player_Controller other = System.Array.Find(Object.FindObjectsOfType<Player_Controller>(), p => p.PlayerName == "Shiny");
 		Assert.NotNull(other.transform.Find("Skill_Sparkle(Clone)"));
 
 		Add(14, 15, 18, 32, 33, 34, 44, 29, 35);
