@@ -294,12 +294,11 @@ public static class PhotonNetwork
 		finally { view.ownerId = 0; view.instantiationData = null; view.viewID = 0; }
 	}
 
-	/// <summary>Removes a networked object from the scene at once and destroys it.</summary>
+	/// <summary>Destroys a networked object at the end of the frame, as Destroy does.</summary>
 	public static void Destroy(GameObject targetGo)
 	{
 		if (targetGo == null) return;
 		if (targetGo.GetComponent<PhotonView>() == null) { Debug.LogError("Failed to 'network-remove' GameObject because has no PhotonView components: " + targetGo.name); return; }
-		targetGo.transform.parent = null;
 		UnityEngine.Object.Destroy(targetGo);
 	}
 }

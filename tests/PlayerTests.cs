@@ -78,13 +78,16 @@ public class PlayerTests
 		Assert.True(pc == null);
 		Assert.Equal(0, GameManager.GM.ItemGrid.childCount);
 
-		pc = Play.Started(Play.Saved(Play.Char()));
+		pc = Play.Started(Play.Saved(Play.Char(skill1: 16, skill2: 24)));
 		pc.KeyOnce();
+		Play.Type("Skill_UpDownWall(Clone) Wall");
+		Play.Type("Skill_Cloud(Clone) Cloud");
 		Play.Type("JoystickConnecter Dead");
 		Assert.False(pc.Alive);
 		int keys = Object.FindObjectsOfType<Object_Key>().Length;
 		Play.Until(() => pc == null, 5);
 		Assert.Equal(keys, Object.FindObjectsOfType<Object_Key>().Length);
+		Assert.Equal(0, GameManager.GM.MM.PS.childCount);
 	}
 
 	[Fact]

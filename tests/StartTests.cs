@@ -142,7 +142,7 @@ public class StartTests
 	{
 		Play.InRoom();
 		MazeManager mm = GameManager.GM.MM;
-		Assert.EndsWith("#", mm.mapcode);
+		Assert.DoesNotContain("#", mm.mapcode);
 		Assert.Equal(8, mm.mapcode.Split(';').Length);
 		Assert.Equal(8, Object.FindObjectsOfType<Object_KeyBox>().Length);
 		Assert.Equal(7, Object.FindObjectsOfType<Object_Tunnel>().Length);
@@ -164,5 +164,11 @@ public class StartTests
 		Play.Until(() => GameObject.Find("AlertText").GetComponent<UILabel>().text == "[ffffff]The game will Restart");
 		Assert.Equal(2.5f, pc.transform.position.x);
 		Assert.True(pc.transform.position.z < -3);
+
+		PhotonNetwork.InstantiateSceneObject("MazeElement", new Vector3(1, 0, 0), Quaternion.identity, 0, new object[] { mm.mapcode + "#" });
+		Play.Until(() => GameManager.GM.transform.childCount == 2, 2);
+		mm.ClearMaze();
+		Play.Frame();
+		Assert.Equal(0, GameManager.GM.transform.childCount);
 	}
 }

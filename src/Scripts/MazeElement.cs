@@ -29,7 +29,7 @@ public class MazeElement : MonoBehaviour
 				return;
 			}
 
-			msg.Remove(msg.Length - 1);
+			msg = msg.Remove(msg.Length - 1);
 			GameManager.GM.GameStartCall();
 			MM.Recive(msg);
 			parent();

@@ -176,7 +176,7 @@ public class Player_Controller : MonoBehaviour
         {
             for (int i = 0; i < num; i++)
             {
-                PhotonNetwork.Destroy(PS.GetChild(0).gameObject);
+                PhotonNetwork.Destroy(PS.GetChild(i).gameObject);
             }
         }
         NGUITools.DestroyChildren(GameManager.GM.ItemGrid);

@@ -90,10 +90,10 @@ public class MazeManager : MonoBehaviour {
 		int count = PS.childCount;
 		if (count > 0) {
 			for (int i = 0; i < count; i++) {
-				if(PS.GetChild(0).GetComponent<PhotonView>().isMine){
-					PhotonNetwork.Destroy(PS.GetChild(0).gameObject);
+				if(PS.GetChild(i).GetComponent<PhotonView>().isMine){
+					PhotonNetwork.Destroy(PS.GetChild(i).gameObject);
 				}else{
-					Destroy(PS.GetChild(0).gameObject);
+					Destroy(PS.GetChild(i).gameObject);
 				}
 			}
 		}
@@ -108,7 +108,7 @@ public class MazeManager : MonoBehaviour {
 			if(rankflag.childCount > 0){
 				count = rankflag.childCount;
 				for(int i=0; i<count; i++){
-					Transform temprankflag = rankflag.GetChild (0);
+					Transform temprankflag = rankflag.GetChild (i);
 					if(temprankflag.GetComponent<PhotonView>() != null){
 						if(temprankflag.GetComponent<PhotonView>().isMine){
 							PhotonNetwork.Destroy(temprankflag.gameObject);
@@ -434,7 +434,7 @@ public class MazeManager : MonoBehaviour {
 		int count = GameManager.GM.transform.childCount;
 		if (count > 0) {
 			for (int i = 0; i < count; i++) {
-				PhotonNetwork.Destroy(GameManager.GM.transform.GetChild(0).gameObject);
+				PhotonNetwork.Destroy(GameManager.GM.transform.GetChild(i).gameObject);
 			}
 		}
 	}
