@@ -81,6 +81,9 @@ public class CharacterTests
 		Assert.Equal(2.5f, pc.transform.position.x);
 		Assert.Equal(-3.5f, pc.transform.position.z);
 		Assert.Equal(1, pc.sp.Head.childCount);
+		pc.sp.setSkin(GameManager.GM.CM.CurrentChar);
+		Assert.Equal(1, pc.sp.Hair.childCount);
+		Assert.Equal(1, pc.sp.HeadAccesories.childCount);
 		Assert.Equal("Lv.1\nTester", pc.TM.text);
 		Assert.Equal(3, GameManager.GM.HM.getHP());
 		Assert.Equal(2 * 0.075f * 1.1f + 0.0075f + 0.0001f, pc.move_speed, 4);

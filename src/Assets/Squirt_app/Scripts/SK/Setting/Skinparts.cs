@@ -39,6 +39,8 @@ public class Skinparts : MonoBehaviour {
 		public void setSkin (int head, int hair, int acc, int chest, int body, int arm, int leg, int weapon, int shield)
 		{
 				NGUITools.DestroyChildren (Head);
+				NGUITools.DestroyChildren (Hair);
+				NGUITools.DestroyChildren (HeadAccesories);
 				NGUITools.DestroyChildren (RWeapon);
 				NGUITools.DestroyChildren (LShield);
 
