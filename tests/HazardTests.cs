@@ -37,6 +37,8 @@ public class HazardTests
 		Play.Until(() => HP == 2, 3);
 		GameObject wall = Spawn(5, 4, -1.5f);
 		Play.Until(() => System.Math.Abs(wall.transform.eulerAngles.y - 90) < 0.1f, 1.5f);
+		GameObject reverse = Spawn(6, 6, -1.5f);
+		Play.Until(() => System.Math.Abs(reverse.transform.eulerAngles.y - 270) < 0.1f, 1.5f);
 
 		pc.snakefriend = true;
 		pc.transform.position = new Vector3(0, -0.45f, -3.5f);

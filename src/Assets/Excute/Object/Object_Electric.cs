@@ -78,9 +78,9 @@ public class Object_Electric : MonoBehaviour
             else
             {
                 direction -= 90;
-                if (direction <= 0)
+                if (direction < 0)
                 {
-                    direction = 360;
+                    direction = 270;
                 }
                 icon.rotation = Quaternion.Euler(v2);
             }
