@@ -74,6 +74,16 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void AFlagWithOneSecondLeftStillCountsItDown()
+	{
+		Play.InRoom();
+		Play.Until(() => PhotonNetwork.time % 1 > 0.5);
+		PhotonPlayer first = PhotonNetwork.AddPlayer("First");
+		PhotonNetwork.InstantiateAs(first, "Map/Flag", GameManager.GM.MM.EndZone.transform.position, Quaternion.identity, new object[] { "First", 0, first.ID, System.Math.Floor(PhotonNetwork.time) - 59 });
+		Play.Shown("CountText", "0", 2);
+	}
+
+	[Fact]
 	public void CoinsAndExpOrbsCountInAndLevelUpsAreSaved()
 	{
 		string prefs = Play.Saved(Play.Char(skill1: 18, skill2: 34));

@@ -42,7 +42,7 @@ public class UI_CountText : MonoBehaviour {
 		{
 				if (count <= 0) {
 						count = (int)(t - PhotonNetwork.time);
-						if (count > 1) {
+						if (count > 0) {
 								Invoke ("pcount", 1);
 						}
 				}
