@@ -39,6 +39,12 @@ public class AccountTests : IDisposable
 
 	static string Url(int port) { return "http://127.0.0.1:" + port + "/miro.php"; }
 
+	class FacebookError : Facebook.Unity.IResult
+	{
+		public string RawResult { get { return "{\"error\":{\"message\":\"Invalid OAuth access token.\",\"code\":190}}"; } }
+		public string Error { get { return "Invalid OAuth access token."; } }
+	}
+
 	static NickButton Nick { get { return GameObject.Find("NickButton").GetComponent<NickButton>(); } }
 
 	static void Restarted()
@@ -57,6 +63,9 @@ public class AccountTests : IDisposable
 		Assert.Equal(1, PlayerPrefs.GetInt("LoginType"));
 		Assert.Equal(Id, PrefsManager.PrefsKey);
 		Assert.Equal(Account, PrefsManager.PlayerName);
+		UM_GameServiceManager.Instance.Disconnect();
+		Play.Frame();
+		Assert.False(UM_GameServiceManager.Instance.IsConnected);
 
 		EncryptPrefs.SetString(Id + "Nick", "Annie");
 		PlayerPrefs.Save();
@@ -72,6 +81,10 @@ public class AccountTests : IDisposable
 	{
 		string prefs = Play.NewPrefs();
 		Play.InRoom(prefs);
+		string guest = PrefsManager.PrefsKey;
+		GameObject.Find("ServerManager").SendMessage("HandleResult2", new FacebookError());
+		Assert.Equal(guest, PrefsManager.PrefsKey);
+		Assert.Equal(0, PlayerPrefs.GetInt("LoginType"));
 		Play.Type("ServerManager LoginFacebook");
 		Play.Until(() => PlayerPrefs.GetInt("LoginType") == 2, 2);
 		Assert.Equal(Id, PrefsManager.PrefsKey);

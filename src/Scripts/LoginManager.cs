@@ -25,6 +25,7 @@ public class LoginManager : MonoBehaviour
 			if (notlogin)
 			{
 				Singleton<UM_GameServiceManager>.Instance.Connect();
+				notlogin = false;
 			}
 			yield return new WaitForFixedUpdate();
 		}

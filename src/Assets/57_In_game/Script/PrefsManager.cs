@@ -77,7 +77,7 @@ public class PrefsManager : MonoBehaviour {
         PrefsCL = sb3.ToString();
     }
 
-    void Start () {
+    void Awake () {
         PM = this;
     }
 	

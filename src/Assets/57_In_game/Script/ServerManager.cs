@@ -120,9 +120,10 @@ public class ServerManager : MonoBehaviour
         {
             return;
         }
-        if (!string.IsNullOrEmpty(result.RawResult))
+        if (string.IsNullOrEmpty(result.Error) && !string.IsNullOrEmpty(result.RawResult))
         {
             IDictionary dict = Json.Deserialize(result.RawResult) as IDictionary;
+            if (dict == null) { return; }
             var Name = Convert.ToString(dict["name"]);
             var Ids = Convert.ToString(dict["id"]);
             PlayerPrefs.SetInt("LoginType", 2);
