@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using AvoEx;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -162,15 +163,15 @@ public class AccountTests : IDisposable
 	}
 
 	[Fact]
-	public void NicknameIsTakenWithTheNickServerDown_NickChangeCostsMoreEachTime_ThePanelOpensAndCloses()
+	public void NicknameIsNotTakenWhenTheNickServerFails_NickChangeCostsMoreEachTime_ThePanelOpensAndCloses()
 	{
 		Play.InRoom();
 		Nick.url = Url(FreePort());
 		Play.Type("NickButton OnClicked Zed");
-		Play.Shown("AlertText", "Zed Welcome!", 30);
-		Assert.Equal("Zed", EncryptPrefs.GetString(PrefsManager.PrefsKey + "Nick"));
-		Assert.Null(GameObject.Find("NickName"));
-		Assert.NotNull(GameObject.Find("Menu"));
+		Play.Shown("AlertText", "NickName Error", 30);
+		Assert.Equal("none", EncryptPrefs.GetString(PrefsManager.PrefsKey + "Nick", "none"));
+		Assert.NotNull(GameObject.Find("NickName"));
+		Play.Type("NickButton dis");
 
 		GameManager gm = GameManager.GM;
 		gm.addGold(300);
@@ -195,9 +196,37 @@ public class AccountTests : IDisposable
 
 		Play.Type("NameIcon setActive");
 		Play.Type("NickButton OnChanged Dan");
-		Play.Shown("AlertText", "Dan Welcome!", 30);
-		Assert.Equal(0, gm.getGold());
-		Assert.Equal("Dan", PrefsManager.PlayerName);
+		Play.Shown("AlertText", "NickName Error", 30);
+		Assert.Equal(300, gm.getGold());
+		Assert.Equal("Bob", PrefsManager.PlayerName);
+
+		// the check answers, the add fails: no gold goes and the name is not taken
+		int port = FreePort(), adds = 0;
+		HttpListener failing = new HttpListener();
+		failing.Prefixes.Add(Url(port).Replace("miro.php", ""));
+		failing.Start();
+		new Thread(() =>
+		{
+			try
+			{
+				for (;;)
+				{
+					HttpListenerContext c = failing.GetContext();
+					bool add = new StreamReader(c.Request.InputStream).ReadToEnd().Contains("type=add");
+					c.Response.StatusCode = add ? 500 : 200;
+					c.Response.Close();
+					if (add) adds++;
+				}
+			}
+			catch (Exception) { }
+		}) { IsBackground = true }.Start();
+		Nick.url = Url(port);
+		Play.Type("NickButton OnChanged Eve");
+		Play.Until(() => adds == 1);
+		Play.Seconds(0.1f);
+		failing.Close();
+		Assert.Equal(300, gm.getGold());
+		Assert.Equal("Bob", EncryptPrefs.GetString(PrefsManager.PrefsKey + "Nick"));
 	}
 
 	[Fact]

@@ -20,17 +20,7 @@ public class NickButton : MonoBehaviour
         }
         if (www.error != null)
         {
-            if (change)
-            {
-                GameManager.GM.addGold(-300);
-            }
-            ViewManager.VM.AlertText.addText(n + LangManager.LM.getLang("nickcreate"), 3);
-            AvoEx.EncryptPrefs.SetString("Nick", n);
-            AvoEx.EncryptPrefs.Save();
-            ViewManager.VM.inMenu();
-            PrefsManager.PlayerName = n;
-            AvoEx.EncryptPrefs.SetString(PrefsManager.PrefsKey + "Nick", n);
-            Nick.SetActive(false);
+            ViewManager.VM.AlertText.addText("NickName Error", 2f);
             click = false;
         }
         else if (www.text.Trim().ToString().Equals("exist"))
@@ -40,16 +30,22 @@ public class NickButton : MonoBehaviour
         }
         else
         {
-            if (change)
-            {
-                GameManager.GM.addGold(-300);
-            }
             WWWForm s = new WWWForm();
             s.AddField("type", "add");
             s.AddField("name", n);
             WWW w = new WWW(url, s);
             yield return w;
+            if (w.error != null)
+            {
+                ViewManager.VM.AlertText.addText("NickName Error", 2f);
+                click = false;
+                yield break;
+            }
             w.Dispose();
+            if (change)
+            {
+                GameManager.GM.addGold(-300);
+            }
 
             ViewManager.VM.AlertText.addText(n + LangManager.LM.getLang("nickcreate"), 3);
             AvoEx.EncryptPrefs.SetString("Nick", n);
