@@ -39,6 +39,7 @@ public class NickButton : MonoBehaviour
             {
                 ViewManager.VM.AlertText.addText("NickName Error", 2f);
                 click = false;
+                www.Dispose();
                 yield break;
             }
             w.Dispose();
