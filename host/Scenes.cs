@@ -152,9 +152,9 @@ public static class Scenes
 		vm.GameTimeText = gameTime;
 		vm.Menu = menu; vm.Game = game; vm.GamePad = pad; vm.Info = info;
 
-		GameObject rrr = Obj("RRR", Obj("ReconnectButton", ui).transform, active: false);
-		Add<RRR>(rrr);
-		rrr.transform.parent.gameObject.AddComponent<Server_ViewButton>().Panel = rrr;
+		GameObject reconnect = Obj("Reconnect", Obj("ReconnectButton", ui).transform, active: false);
+		Add<Reconnect>(reconnect);
+		reconnect.transform.parent.gameObject.AddComponent<Server_ViewButton>().Panel = reconnect;
 
 		Transform players = Obj("PlayerManager").transform;
 		Transform placed = Obj("PlayerSkill").transform;

@@ -120,7 +120,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void DroppedConnectionRestartsAndJoinsAgain_RRRReloads_QuitEnds()
+	public void DroppedConnectionRestartsAndJoinsAgain_ReconnectReloads_QuitEnds()
 	{
 		Play.InRoom();
 		PhotonNetwork.Drop();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class RRR : MonoBehaviour {
+public class Reconnect : MonoBehaviour {
 	void Start () {
 		
 	}
