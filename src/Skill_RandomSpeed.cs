@@ -7,10 +7,10 @@ public class Skill_RandomSpeed : MonoBehaviour
 
 	void Start()
 	{
-		InvokeRepeating("HP_Regen", 1f, 1f);
+		InvokeRepeating("ChangeSpeed", 1f, 1f);
 	}
 
-	void HP_Regen()
+	void ChangeSpeed()
 	{
 		if (SC == null)
 		{

@@ -26,8 +26,8 @@ public class SkillTests
 	public void ButtonsArePlacedAndCooldownBlocksTheNextClick_Jump_Dash_HawkEye()
 	{
 		Start(1, 3, 7);
-		Assert.Equal(SkillManager.SM.poision(1), Button("Skill_Jump").localPosition);
-		Assert.Equal(SkillManager.SM.poision(3), Button("Skill_Hawkeye").localPosition);
+		Assert.Equal(SkillManager.SM.position(1), Button("Skill_Jump").localPosition);
+		Assert.Equal(SkillManager.SM.position(3), Button("Skill_Hawkeye").localPosition);
 		float ground = pc.transform.position.y;
 		Play.Type("Skill_Jump(Clone) Jump");
 		Assert.True(pc.ani.GetBool("Jump"));
@@ -305,7 +305,7 @@ public class SkillTests
 
 		Add(14, 15, 18, 32, 33, 34, 44, 29, 35);
 		Assert.True(pc.snakefriend && pc.pricklefriend && pc.DoubleGold && pc.firefriend && pc.StageBounus20 && pc.exp50 && pc.mushroomman);
-		Assert.Equal(SkillManager.SM.poisionpassive(9), GM.SkillGridPassive.GetChild(8).localPosition);
+		Assert.Equal(SkillManager.SM.positionpassive(9), GM.SkillGridPassive.GetChild(8).localPosition);
 	}
 
 	[Fact]
@@ -317,11 +317,11 @@ public class SkillTests
 			Object.Instantiate(GM.MM.MapObject[i], pc.transform.position, Quaternion.identity);
 			Play.Frame(); Play.Frame();
 		}
-		Assert.Equal(SkillManager.SM.poisionItem(2), GameObject.Find("Skill_Mushroom(Clone)").transform.localPosition);
+		Assert.Equal(SkillManager.SM.positionItem(2), GameObject.Find("Skill_Mushroom(Clone)").transform.localPosition);
 		Play.Type("Skill_Bomb(Clone) Bomb");
 		Play.Type("Skill_Bomb(Clone) Bomb");
 		Play.Seconds(0.2f);
 		Assert.Null(GM.ItemGrid.Find("Skill_Bomb(Clone)"));
-		Assert.Equal(SkillManager.SM.poisionItem(1), GameObject.Find("Skill_Mushroom(Clone)").transform.localPosition);
+		Assert.Equal(SkillManager.SM.positionItem(1), GameObject.Find("Skill_Mushroom(Clone)").transform.localPosition);
 	}
 }

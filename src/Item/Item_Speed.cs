@@ -51,7 +51,7 @@ public class Item_Speed : MonoBehaviour {
 
                 if(type == 1) {
                     GameObject g = Instantiate(Resources.Load("Skill/Skill_SpeedUp"), GameManager.GM.SkillGridPassive) as GameObject;
-                    g.transform.localPosition = SkillManager.SM.poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+                    g.transform.localPosition = SkillManager.SM.positionpassive(GameManager.GM.SkillGridPassive.childCount);
                     g.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
                     g.GetComponent<SkillSpeedUp>().PC = coll.GetComponent<Player_Controller>();
                 } else {

@@ -45,7 +45,7 @@ public class Item_Spike : MonoBehaviour {
                 }
                 if(!get) {
                     GameObject temp = Instantiate(Resources.Load("Skill/Skill_Spike"), GameManager.GM.ItemGrid) as GameObject;
-                    temp.transform.localPosition = SkillManager.SM.poisionItem(GameManager.GM.ItemGrid.childCount);
+                    temp.transform.localPosition = SkillManager.SM.positionItem(GameManager.GM.ItemGrid.childCount);
                     temp.transform.localScale = new Vector3(1f, 1f, 1f);
                     temp.GetComponent<Skill_Spike>().PC = coll.GetComponent<Player_Controller>();
                     Skill_Cooltime ST = temp.GetComponent<Skill_Cooltime>();

@@ -14,7 +14,7 @@ public class Object_Mushroom : MonoBehaviour {
 				if(PC.mushroomman)
 				{
 					GameObject buff = Instantiate (Resources.Load ("Skill/Skill_SpeedUp"), GameManager.GM.SkillGridPassive) as GameObject;
-					buff.transform.localPosition=SkillManager.SM.poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+					buff.transform.localPosition=SkillManager.SM.positionpassive(GameManager.GM.SkillGridPassive.childCount);
 					buff.transform.localScale = new Vector3(0.6f,0.6f,0.6f);
 					buff.GetComponent<SkillSpeedUp>().PC = coll.GetComponent<Player_Controller>();
 				}else

@@ -69,15 +69,15 @@ public class Object_PlayerSnake : MonoBehaviour {
 		if (coll.CompareTag ("Player") && hittime >= 1f)
 		{
 			if(!pv.isMine){
-				Player_Controller move_distance = coll.GetComponent<Player_Controller> ();
-				if(move_distance.pv.isMine)
+				Player_Controller PC = coll.GetComponent<Player_Controller> ();
+				if(PC.pv.isMine)
 				{
 					hittime = 0f;
-					if(!move_distance.snakefriend){
-						move_distance.Hit (1);
-						if(pv != null && move_distance.Alive)
+					if(!PC.snakefriend){
+						PC.Hit (1);
+						if(pv != null && PC.Alive)
 						{
-							pv.RPC("HittingPlayer", PhotonTargets.All,move_distance.PlayerName);
+							pv.RPC("HittingPlayer", PhotonTargets.All,PC.PlayerName);
 						}
 					}
 				}

@@ -3,10 +3,10 @@ using UnityEngine;
 public class Object_Rotate_Spike : MonoBehaviour {
 	public void OnTriggerEnter(Collider coll) {
 		if (coll.CompareTag ("Player")) {
-			Player_Controller move_distance = coll.GetComponent<Player_Controller>();
-			if(move_distance.pv.isMine && !move_distance.pricklefriend)
+			Player_Controller PC = coll.GetComponent<Player_Controller>();
+			if(PC.pv.isMine && !PC.pricklefriend)
 			{
-				move_distance.Hit(1);
+				PC.Hit(1);
 			}
 		}
 	}

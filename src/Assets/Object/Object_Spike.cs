@@ -83,13 +83,13 @@ public class Object_Spike : MonoBehaviour {
     }
     public void OnTriggerEnter(Collider coll) {
         if (coll.CompareTag("Player")) {
-			Player_Controller move_distance = coll.GetComponent<Player_Controller>();
-			if(move_distance.pv.isMine && !move_distance.pricklefriend)
+			Player_Controller PC = coll.GetComponent<Player_Controller>();
+			if(PC.pv.isMine && !PC.pricklefriend)
 			{
-				move_distance.Hit(1);
-				if(pv != null && move_distance.Alive)
+				PC.Hit(1);
+				if(pv != null && PC.Alive)
 				{
-					pv.RPC("HittingPlayer3", PhotonTargets.All,move_distance.PlayerName);
+					pv.RPC("HittingPlayer3", PhotonTargets.All,PC.PlayerName);
 				}
 			}
         } else if (coll.CompareTag("Object_Spike")) {

@@ -22,7 +22,7 @@ public class SkillManager : MonoBehaviour {
         if (skill == 1)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Jump"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Jump>().PC = PC;
         }
@@ -32,13 +32,13 @@ public class SkillManager : MonoBehaviour {
             tempcam.vogan = tempcam.vogan * 1.3f;
 
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Farview_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
         }
         else if (skill == 3)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Dash"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Dash>().PC = PC;
         }
@@ -47,7 +47,7 @@ public class SkillManager : MonoBehaviour {
             GameObject effect = Instantiate(Resources.Load("Skill/Skill_Obj/Skill_Sand"), PC.transform) as GameObject;
             effect.transform.localPosition = v;
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Sand_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             effect.GetComponent<Skill_Sand>().SC = a.GetComponent<Skill_Cooltime>();
         }
@@ -56,7 +56,7 @@ public class SkillManager : MonoBehaviour {
             GameObject effect = Instantiate(Resources.Load("Skill/Skill_Obj/Skill_Ice"), PC.transform) as GameObject;
             effect.transform.localPosition = v;
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Ice_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             effect.GetComponent<Skill_Ice>().SC = a.GetComponent<Skill_Cooltime>();
 
@@ -66,13 +66,13 @@ public class SkillManager : MonoBehaviour {
             GameObject effect = Instantiate(Resources.Load("Skill/Skill_Obj/Skill_Trace"), PC.transform) as GameObject;
             effect.transform.localPosition = v;
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Trace_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
         }
         else if (skill == 7)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Hawkeye"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Hawkeye>().PC = PC;
         }
@@ -81,13 +81,13 @@ public class SkillManager : MonoBehaviour {
             PC.move_speed = PC.move_speed * 1.1f;
 
             GameObject a = Instantiate(Resources.Load("Skill/Skill_SpeedPassive_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
         }
         else if (skill == 9)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Snake"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Snake>().PC = PC;
         }
@@ -96,83 +96,83 @@ public class SkillManager : MonoBehaviour {
             PC.transform.localScale = PC.transform.localScale * 0.6f;
 
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Smallbody_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
         }
         else if (skill == 11)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Shield_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             PC.shield = a.GetComponent<Skill_Cooltime>();
         }
         else if (skill == 12)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_KeyMaker"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_KeyMaker>().PC = PC;
         }
         else if (skill == 13)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Invisible"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Invisible>().PC = PC;
         }
         else if (skill == 14)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_SnakeFriend_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             PC.snakefriend = true;
         }
         else if (skill == 15)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_PrickleFriend_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             PC.pricklefriend = true;
         }
         else if (skill == 16)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_UpDownWall"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_UpDownWall>().PC = PC;
         }
         else if (skill == 17)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Bomb"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Bomb>().PC = PC;
         }
         else if (skill == 18)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_GoldTwo"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             PC.DoubleGold = true;
         }
         else if (skill == 19)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Warp"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Warp>().PC = PC;
         }
         else if (skill == 20)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Hpregen"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             a.GetComponent<Skill_Hpregen>().PC = PC;
         }
         else if (skill == 21)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_ViewAnother"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_ViewAnother>().PC = PC;
         }
@@ -183,35 +183,35 @@ public class SkillManager : MonoBehaviour {
         else if (skill == 23)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_FindKey"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_FindKey>().PC = PC;
         }
         else if (skill == 24)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Cloud"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Cloud>().PC = PC;
         }
         else if (skill == 25)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Trap"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Trap>().PC = PC;
         } 
         else if (skill == 26)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_UpUp"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_UpUp>().PC = PC;
         }
         else if (skill == 27)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Spike"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Spike>().PC = PC;
         }
@@ -220,7 +220,7 @@ public class SkillManager : MonoBehaviour {
             GameObject effect = Instantiate(Resources.Load("Skill/Skill_Obj/Skill_MoveBlock"), PC.transform) as GameObject;
             effect.transform.localPosition = v;
             GameObject a = Instantiate(Resources.Load("Skill/Skill_MoveBlock_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             effect.GetComponent<Skill_MoveBlock>().SC = a.GetComponent<Skill_Cooltime>();
         }
@@ -233,35 +233,35 @@ public class SkillManager : MonoBehaviour {
             GameObject effect = Instantiate(Resources.Load("Skill/Skill_Obj/Skill_AllBlock"), PC.transform) as GameObject;
             effect.transform.localPosition = v;
             GameObject a = Instantiate(Resources.Load("Skill/Skill_AllBlock_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             effect.GetComponent<Skill_AllBlock>().SC = a.GetComponent<Skill_Cooltime>();
         }
         else if (skill == 31)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Fire"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Fire>().PC = PC;
         }
         else if (skill == 32)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_FireFriend"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             PC.firefriend = true;
         }
         else if (skill == 33)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_StageBounus"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             PC.StageBounus20 = true;
         }
         else if (skill == 34)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_MapExp"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             PC.exp50 = true;
         }
@@ -272,42 +272,42 @@ public class SkillManager : MonoBehaviour {
         else if (skill == 36)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_RandomSpeed"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             a.GetComponent<Skill_RandomSpeed>().PC = PC;
         }
         else if (skill == 37)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Mushroom"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Mushroom>().PC = PC;
         }
         else if (skill == 38)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Fly"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Fly>().PC = PC;
         }
         else if (skill == 39)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_ViewKey"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_ViewKey>().PC = PC;
         }
         else if (skill == 40)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Giant"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<Skill_Giant>().PC = PC;
         }
         else if (skill == 41)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_invincibility"), GameManager.GM.SkillGrid) as GameObject;
-            a.transform.localPosition = poision(GameManager.GM.SkillGrid.childCount);
+            a.transform.localPosition = position(GameManager.GM.SkillGrid.childCount);
             a.transform.localScale = s;
             a.GetComponent<skill_invincibility_button>().PC = PC;
         }
@@ -325,7 +325,7 @@ public class SkillManager : MonoBehaviour {
         else if (skill == 44)
         {
             GameObject a = Instantiate(Resources.Load("Skill/Skill_Mushroom_Button"), GameManager.GM.SkillGridPassive) as GameObject;
-            a.transform.localPosition = poisionpassive(GameManager.GM.SkillGridPassive.childCount);
+            a.transform.localPosition = positionpassive(GameManager.GM.SkillGridPassive.childCount);
             a.transform.localScale = s2;
             PC.mushroomman = true;
         }
@@ -817,20 +817,20 @@ public class SkillManager : MonoBehaviour {
         #endregion
     }
 
-    public Vector3 poision(int sort)
+    public Vector3 position(int sort)
     {
         // -115
         return new Vector3(sort*-115 + 100, 0, 0);
     }
 
-    public Vector3 poisionItem(int sort)
+    public Vector3 positionItem(int sort)
     {
         // -115
         return new Vector3((sort + GameManager.GM.SkillGrid.childCount) * -115 + 100, 0, 0);
     }
 
 
-    public Vector3 poisionpassive(int sort)
+    public Vector3 positionpassive(int sort)
     {
         // 65
         return new Vector3(sort*65 - 20, 0, 0);
@@ -845,11 +845,11 @@ public class SkillManager : MonoBehaviour {
     {
             for (int i = 0; i < GameManager.GM.SkillGrid.childCount; i++)
             {
-                GameManager.GM.SkillGrid.GetChild(i).transform.localPosition = poision(i + 1);
+                GameManager.GM.SkillGrid.GetChild(i).transform.localPosition = position(i + 1);
             }
         for (int i = 0; i < GameManager.GM.ItemGrid.childCount; i++)
         {
-            GameManager.GM.ItemGrid.GetChild(i).transform.localPosition = poisionItem(i + 1);
+            GameManager.GM.ItemGrid.GetChild(i).transform.localPosition = positionItem(i + 1);
         }
     }
 

@@ -14,7 +14,7 @@ public class Trigger_CharSelect : MonoBehaviour
 	public GameObject SkillInfoPan;
 	public UILabel SkillInfo;
 	public int CurruntSlot=-1;
-	public int UNK;
+	public int SelectedKey;
 	
 	// Use this for initialization
 	void Start ()
@@ -49,8 +49,8 @@ public class Trigger_CharSelect : MonoBehaviour
 	{
 		if (coll.CompareTag ("Char")) {
 			CharInfo C = coll.GetComponent<CharInfo> ();
-			if (C.uniqekey != UNK) {
-				UNK = C.uniqekey;
+			if (C.uniqekey != SelectedKey) {
+				SelectedKey = C.uniqekey;
 				
 				CurruntSlot = C.slot;
 				if (C.charstring.Equals ("Empty")) {
