@@ -361,7 +361,7 @@ public class GameManager : MonoBehaviour {
 			if(PlayerTransform != null) {
 				PlayerTransform.resetLevel(Level - SecretKey);
 			}
-			GameObject go = (GameObject)Instantiate(Resources.Load("UI/UILevelUpGold"), KM.transform) as GameObject;
+			GameObject go = Instantiate(Resources.Load("UI/UILevelUpGold"), KM.transform) as GameObject;
 			go.transform.localPosition = new Vector3(0f,0f,0f);
 			go.transform.localScale = new Vector3(1f,1f,1f);
 

@@ -49,7 +49,7 @@ public class Item_Bomb : MonoBehaviour {
 					}
 					
 					if (!chk) {
-						GameObject go = (GameObject)Instantiate (Resources.Load ("Skill/Skill_Bomb"), GameManager.GM.ItemGrid) as GameObject;
+						GameObject go = Instantiate (Resources.Load ("Skill/Skill_Bomb"), GameManager.GM.ItemGrid) as GameObject;
 						go.transform.localPosition = SkillManager.SM.positionItem (GameManager.GM.ItemGrid.childCount);
 						go.transform.localScale = new Vector3 (1f, 1f, 1f);
 						Skill_Bomb sc = go.GetComponent<Skill_Bomb> ();

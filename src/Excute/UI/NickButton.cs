@@ -23,7 +23,7 @@ public class NickButton : MonoBehaviour
             ViewManager.VM.AlertText.addText("NickName Error", 2f);
             click = false;
         }
-        else if (www.text.Trim().ToString().Equals("exist"))
+        else if (www.text.Trim().Equals("exist"))
         {
             ViewManager.VM.AlertText.addText(LangManager.LM.getLang("nickexist"), 3);
             click = false;

@@ -299,7 +299,7 @@ public class MazeManager : MonoBehaviour {
 					if (MapObject == null || grid [row, col] >= MapObject.Length) {
 						continue;
 					}
-					GameObject block = Instantiate((GameObject)MapObject[grid[row,col]], new Vector3(col + x, 0, row + z), Quaternion.identity) as GameObject;
+					GameObject block = Instantiate(MapObject[grid[row,col]], new Vector3(col + x, 0, row + z), Quaternion.identity) as GameObject;
 					block.transform.parent = mh;
 				}
 			}
@@ -399,12 +399,12 @@ public class MazeManager : MonoBehaviour {
 		if (r !=0 && c != 0 && c != height*2 && r != width*2) {
 			if(type <= -20){
 				block = InstantiateNormalCheck(c+x, r+z, stage);
-				GameObject roller = Instantiate ((GameObject) Resources.Load("Map/RotateSpikeBlock"), new Vector3(c+x, 0, r+z), Quaternion.identity) as GameObject;
+				GameObject roller = Instantiate (Resources.Load("Map/RotateSpikeBlock"), new Vector3(c+x, 0, r+z), Quaternion.identity) as GameObject;
 				roller.GetComponent<Object_RollerBox>().type = -(type+10)-10;
 				roller.transform.parent = mh;
 			}else if(type <= -10){
 				block = InstantiateNormalCheck(c+x, r+z, stage);
-				GameObject roller = Instantiate ((GameObject) Resources.Load("Map/RotateBlock"), new Vector3(c+x, 0, r+z), Quaternion.identity) as GameObject;
+				GameObject roller = Instantiate (Resources.Load("Map/RotateBlock"), new Vector3(c+x, 0, r+z), Quaternion.identity) as GameObject;
 				roller.GetComponent<Object_RollerBox>().type = -type-10;
 				roller.transform.parent = mh;
 			}else if(type == -9){
@@ -412,13 +412,13 @@ public class MazeManager : MonoBehaviour {
 					block = mti.GetChild(0).gameObject;
 					block.transform.position = new Vector3(c+x, 0, r+z);
 				}else
-					block = Instantiate ((GameObject) Block_Ice, new Vector3(c+x, 0, r+z), Quaternion.identity) as GameObject;
+					block = Instantiate (Block_Ice, new Vector3(c+x, 0, r+z), Quaternion.identity) as GameObject;
 			}else if(type == -8) {
 				if(mts.childCount > 0){
 					block = mts.GetChild(0).gameObject;
 					block.transform.position = new Vector3(c+x, 0, r+z);
 				}else
-					block = Instantiate ((GameObject) Block_Sand, new Vector3(c+x, 0, r+z), Quaternion.identity) as GameObject;
+					block = Instantiate (Block_Sand, new Vector3(c+x, 0, r+z), Quaternion.identity) as GameObject;
 			}else{
 				block = InstantiateNormalCheck(c+x, r+z, stage);
 			}
@@ -499,42 +499,42 @@ public class MazeManager : MonoBehaviour {
 			wlist.RemoveAt (key);
 			if (array [2] == 0) {
 				if (array [0] >= 2+offset) {
-					if (grid [(int)array [0] - 2, (int)array [1]] <= -7 ||  grid [(int)array [0] - 2, (int)array [1]] == -3) { // For up
-						grid [(int)array [0] - 1, (int)array [1]] = -2;
-						grid [(int)array [0] - 2, (int)array [1]] = -2;
-						wlist.Add (new int[]{ (int)array [0] - 2, (int)array [1], 0 });
-						wlist.Add (new int[]{ (int)array [0] - 2, (int)array [1], 1 });
-						wlist.Add (new int[]{ (int)array [0] - 2, (int)array [1], 3 });
+					if (grid [array [0] - 2, array [1]] <= -7 ||  grid [array [0] - 2, array [1]] == -3) { // For up
+						grid [array [0] - 1, array [1]] = -2;
+						grid [array [0] - 2, array [1]] = -2;
+						wlist.Add (new int[]{ array [0] - 2, array [1], 0 });
+						wlist.Add (new int[]{ array [0] - 2, array [1], 1 });
+						wlist.Add (new int[]{ array [0] - 2, array [1], 3 });
 					}
 				}
 			} else if (array [2] == 1) {
 				if (array [1] <= cols -3 - offset) {
-					if (grid [(int)array [0], (int)array [1] + 2] <= -7 ||  grid [(int)array [0], (int)array [1] + 2] == -3) { // For right
-						grid [(int)array [0], (int)array [1] + 1] = -2;
-						grid [(int)array [0], (int)array [1] + 2] = -2;
-						wlist.Add (new int[]{ (int)array [0], (int)array [1] + 2, 0 });
-						wlist.Add (new int[]{ (int)array [0], (int)array [1] + 2, 1 });
-						wlist.Add (new int[]{ (int)array [0], (int)array [1] + 2, 2 });
+					if (grid [array [0], array [1] + 2] <= -7 ||  grid [array [0], array [1] + 2] == -3) { // For right
+						grid [array [0], array [1] + 1] = -2;
+						grid [array [0], array [1] + 2] = -2;
+						wlist.Add (new int[]{ array [0], array [1] + 2, 0 });
+						wlist.Add (new int[]{ array [0], array [1] + 2, 1 });
+						wlist.Add (new int[]{ array [0], array [1] + 2, 2 });
 					}
 				}
 			} else if (array [2] == 2) {
 				if (array [0] <= rows - 3 - offset) {
-					if (grid [(int)array [0] + 2, (int)array [1]] <= -7 ||  grid [(int)array [0] + 2, (int)array [1]] == -3) { // For down
-						grid [(int)array [0] + 1, (int)array [1]] = -2;
-						grid [(int)array [0] + 2, (int)array [1]] = -2;
-						wlist.Add (new int[]{ (int)array [0] + 2, (int)array [1], 1 });
-						wlist.Add (new int[]{ (int)array [0] + 2, (int)array [1], 2 });
-						wlist.Add (new int[]{ (int)array [0] + 2, (int)array [1], 3 });
+					if (grid [array [0] + 2, array [1]] <= -7 ||  grid [array [0] + 2, array [1]] == -3) { // For down
+						grid [array [0] + 1, array [1]] = -2;
+						grid [array [0] + 2, array [1]] = -2;
+						wlist.Add (new int[]{ array [0] + 2, array [1], 1 });
+						wlist.Add (new int[]{ array [0] + 2, array [1], 2 });
+						wlist.Add (new int[]{ array [0] + 2, array [1], 3 });
 					}
 				}
 			} else if (array [2] == 3) {
 				if (array [1] >= 2+offset) {
-					if (grid [(int)array [0], (int)array [1] - 2] <= -7 || grid [(int)array [0], (int)array [1] - 2] == -3) { // For left
-						grid [(int) array [0], (int)array [1] - 1] = -2;
-						grid [(int) array [0], (int)array [1] - 2] = -2;
-						wlist.Add (new int[]{ (int)array [0], (int)array [1] - 2, 0 });
-						wlist.Add (new int[]{ (int)array [0], (int)array [1] - 2, 3 });
-						wlist.Add (new int[]{ (int)array [0], (int)array [1] - 2, 2 });
+					if (grid [array [0], array [1] - 2] <= -7 || grid [array [0], array [1] - 2] == -3) { // For left
+						grid [array [0], array [1] - 1] = -2;
+						grid [array [0], array [1] - 2] = -2;
+						wlist.Add (new int[]{ array [0], array [1] - 2, 0 });
+						wlist.Add (new int[]{ array [0], array [1] - 2, 3 });
+						wlist.Add (new int[]{ array [0], array [1] - 2, 2 });
 					}
 				}
 			} 
