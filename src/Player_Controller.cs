@@ -171,10 +171,10 @@ public class Player_Controller : MonoBehaviour
 
     public void DeletePlayerSkill()
     {
-        int num = PS.childCount;
-        if (num > 0)
+        int skillCount = PS.childCount;
+        if (skillCount > 0)
         {
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < skillCount; i++)
             {
                 PhotonNetwork.Destroy(PS.GetChild(i).gameObject);
             }

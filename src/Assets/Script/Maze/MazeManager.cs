@@ -495,46 +495,46 @@ public class MazeManager : MonoBehaviour {
 		while (wlist.Count > 0) {
 			int key = UnityEngine.Random.Range (0, wlist.Count - 1);
 
-			int[] array = (int[])wlist [key];
+			int[] wall = (int[])wlist [key];
 			wlist.RemoveAt (key);
-			if (array [2] == 0) {
-				if (array [0] >= 2+offset) {
-					if (grid [array [0] - 2, array [1]] <= -7 ||  grid [array [0] - 2, array [1]] == -3) { // For up
-						grid [array [0] - 1, array [1]] = -2;
-						grid [array [0] - 2, array [1]] = -2;
-						wlist.Add (new int[]{ array [0] - 2, array [1], 0 });
-						wlist.Add (new int[]{ array [0] - 2, array [1], 1 });
-						wlist.Add (new int[]{ array [0] - 2, array [1], 3 });
+			if (wall [2] == 0) {
+				if (wall [0] >= 2+offset) {
+					if (grid [wall [0] - 2, wall [1]] <= -7 ||  grid [wall [0] - 2, wall [1]] == -3) { // For up
+						grid [wall [0] - 1, wall [1]] = -2;
+						grid [wall [0] - 2, wall [1]] = -2;
+						wlist.Add (new int[]{ wall [0] - 2, wall [1], 0 });
+						wlist.Add (new int[]{ wall [0] - 2, wall [1], 1 });
+						wlist.Add (new int[]{ wall [0] - 2, wall [1], 3 });
 					}
 				}
-			} else if (array [2] == 1) {
-				if (array [1] <= cols -3 - offset) {
-					if (grid [array [0], array [1] + 2] <= -7 ||  grid [array [0], array [1] + 2] == -3) { // For right
-						grid [array [0], array [1] + 1] = -2;
-						grid [array [0], array [1] + 2] = -2;
-						wlist.Add (new int[]{ array [0], array [1] + 2, 0 });
-						wlist.Add (new int[]{ array [0], array [1] + 2, 1 });
-						wlist.Add (new int[]{ array [0], array [1] + 2, 2 });
+			} else if (wall [2] == 1) {
+				if (wall [1] <= cols -3 - offset) {
+					if (grid [wall [0], wall [1] + 2] <= -7 ||  grid [wall [0], wall [1] + 2] == -3) { // For right
+						grid [wall [0], wall [1] + 1] = -2;
+						grid [wall [0], wall [1] + 2] = -2;
+						wlist.Add (new int[]{ wall [0], wall [1] + 2, 0 });
+						wlist.Add (new int[]{ wall [0], wall [1] + 2, 1 });
+						wlist.Add (new int[]{ wall [0], wall [1] + 2, 2 });
 					}
 				}
-			} else if (array [2] == 2) {
-				if (array [0] <= rows - 3 - offset) {
-					if (grid [array [0] + 2, array [1]] <= -7 ||  grid [array [0] + 2, array [1]] == -3) { // For down
-						grid [array [0] + 1, array [1]] = -2;
-						grid [array [0] + 2, array [1]] = -2;
-						wlist.Add (new int[]{ array [0] + 2, array [1], 1 });
-						wlist.Add (new int[]{ array [0] + 2, array [1], 2 });
-						wlist.Add (new int[]{ array [0] + 2, array [1], 3 });
+			} else if (wall [2] == 2) {
+				if (wall [0] <= rows - 3 - offset) {
+					if (grid [wall [0] + 2, wall [1]] <= -7 ||  grid [wall [0] + 2, wall [1]] == -3) { // For down
+						grid [wall [0] + 1, wall [1]] = -2;
+						grid [wall [0] + 2, wall [1]] = -2;
+						wlist.Add (new int[]{ wall [0] + 2, wall [1], 1 });
+						wlist.Add (new int[]{ wall [0] + 2, wall [1], 2 });
+						wlist.Add (new int[]{ wall [0] + 2, wall [1], 3 });
 					}
 				}
-			} else if (array [2] == 3) {
-				if (array [1] >= 2+offset) {
-					if (grid [array [0], array [1] - 2] <= -7 || grid [array [0], array [1] - 2] == -3) { // For left
-						grid [array [0], array [1] - 1] = -2;
-						grid [array [0], array [1] - 2] = -2;
-						wlist.Add (new int[]{ array [0], array [1] - 2, 0 });
-						wlist.Add (new int[]{ array [0], array [1] - 2, 3 });
-						wlist.Add (new int[]{ array [0], array [1] - 2, 2 });
+			} else if (wall [2] == 3) {
+				if (wall [1] >= 2+offset) {
+					if (grid [wall [0], wall [1] - 2] <= -7 || grid [wall [0], wall [1] - 2] == -3) { // For left
+						grid [wall [0], wall [1] - 1] = -2;
+						grid [wall [0], wall [1] - 2] = -2;
+						wlist.Add (new int[]{ wall [0], wall [1] - 2, 0 });
+						wlist.Add (new int[]{ wall [0], wall [1] - 2, 3 });
+						wlist.Add (new int[]{ wall [0], wall [1] - 2, 2 });
 					}
 				}
 			} 
